@@ -33,6 +33,7 @@ public class AdController : MonoBehaviour {
 	        try{
 		        AdNetwork network = (AdNetwork) gameObject.AddComponent(System.Type.GetType(pair.Key.ToString())); //addthe ad network component
 		        networks.Add(network, pair.Value);
+		        network.Init();
 	        }
 	        catch(System.InvalidCastException ice){
 		        Debug.LogError("AD WRAPPER: Woah! Looks like your type " + pair.Key.ToString() + " doesn't inherit from the AdNetwork class. You should make sure that happens! " + ice.ToString());

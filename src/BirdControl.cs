@@ -97,7 +97,7 @@ public class BirdControl : MonoBehaviour
     private void Update()
     {
         // No game actions performed when not in Play state!
-        if (StateManager.state != State.Play)
+        if (StateManager.state != StateManager.States.Play)
         {
             return;
         }
@@ -124,7 +124,7 @@ public class BirdControl : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if (StateManager.state == State.Play)
+        if (StateManager.state == StateManager.States.Play)
         {
             MoveCalc();
             calcSmiling();

@@ -193,7 +193,7 @@ public class Bomb : MonoBehaviour
         }
 
         // Leaving the Play state recalls every egg in flight at once.
-        if (StateManager.state != State.Play)
+        if (StateManager.state != StateManager.States.Play)
         {
             DestroyBomb();
             return;
@@ -224,9 +224,9 @@ public class Bomb : MonoBehaviour
             transform.localScale = orgScale;
         }
 
-        // Overrides the flip chosen above: the sprite is always mirrored, and it stretches
-        // vertically by additionalShitLong only while airborne.
-        transform.localScale = new Vector3(-orgScale.x, orgScale.y + orgScale.y * (isGroundTouched ? 0f : additionalShitLong), orgScale.z);
+        // Keeps the flip chosen above, and stretches vertically by additionalShitLong only while
+        // airborne.
+        transform.localScale = new Vector3(transform.localScale.x, orgScale.y + orgScale.y * (isGroundTouched ? 0f : additionalShitLong), orgScale.z);
         v2.y = 0;
 
         rg2d.AddForce(v2);

@@ -28,7 +28,7 @@ public class CharacterLevel : MonoBehaviour {
 			levelUnlocker.CloseDescription();
 		}
 
-		if(StateManager.state != StateManager.States.Level && StateManager.menu == StateManager.Menus.Level)
+		if(StateManager.state != StateManager.States.Play && StateManager.menu == StateManager.Menus.Level)
 			for(int i = 0; i < panels.GetLength(0); i++)
 			{
 				panels[i].SetActive(panels[i].name == StateManager.levelName);

@@ -12,7 +12,7 @@ public class ChooseGFX : MonoBehaviour {
 		if(!birdGFX) return;
 		
 		// In the game-over exit menu, copies the bird's current sprite every frame.
-		if(StateManager.menu == StateManager.Menus.ExitMenu && StateManager.state == StateManager.States.GameOver)
+		if(StateManager.menu == StateManager.Menus.Popup && StateManager.state == StateManager.States.GameOver)
 		{
 			refreshBird();
 		}

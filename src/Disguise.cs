@@ -32,7 +32,7 @@ public class Disguise : MonoBehaviour {
 	
 	void Update () {
 		// Outside a level, the shades are always removed.
-		if(StateManager.state != StateManager.States.Level)
+		if(StateManager.state != StateManager.States.Play)
 		{
 			disableDisguise();
 			return;

@@ -82,14 +82,14 @@ public class GameOver : PreviewToggler {
         HZInterstitialAd.AdDisplayListener listener = delegate(string adState, string adTag) {
             if (adState.Equals("hide") && adTag.Equals(GameAdv.postGameTag))
             {
-                if (playAfter && StateManager.state != StateManager.states.MajorState.MainMenu)
+                if (playAfter && !(StateManager.state == StateManager.States.GameOver && StateManager.menu == StateManager.Menus.Main))
                 {
                     StartCoroutine(WaitAndPlay());
                 }
             }
             else
             {
-                if (playAfter && StateManager.state != StateManager.states.MajorState.MainMenu)
+                if (playAfter && !(StateManager.state == StateManager.States.GameOver && StateManager.menu == StateManager.Menus.Main))
                 {
                     StartCoroutine(WaitAndPlay());
                 }

@@ -24,7 +24,7 @@ public class InstantiateSplash : MonoBehaviour {
         {
             return;
         }
-        if (StateManager.state == StateManager.states.MajorState.MainMenu) {
+        if (StateManager.state == StateManager.States.GameOver && StateManager.menu == StateManager.Menus.Main) {
             return;
         }
         // Mouse input takes priority; touches spawn splashes only when no mouse press was

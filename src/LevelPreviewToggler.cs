@@ -25,7 +25,7 @@ public class LevelPreviewToggler : PreviewToggler {
         pointsLimit = unlocker.levelUnlockedOnPoints;
         highScoreLimit = unlocker.levelUnlockedOnHighScore;
 
-        if (unlocker.state == CharacterLevelUnlocker.stateOfCharacter.LOCKED)
+        if (unlocker.state == CharacterLevelUnlocker.levelStates.LOCKED)
         {
             Locked();
         }

@@ -21,7 +21,7 @@ public class MessClicker : MonoBehaviour {
 
         // Fades per frame, not per second. A show time of 5.0 lasts 50 frames.
         currMessShowTime = Mathf.Max(0.0f, currMessShowTime - 0.1f);
-        if (Input.GetMouseButtonDown(0) && StateManager.state != StateManager.States.running) 
+        if (Input.GetMouseButtonDown(0) && StateManager.state != StateManager.States.Play) 
         {
             currMessShowTime = messShowTime;
             transform.Rotate(0f, 0, Random.Range(0, 60));

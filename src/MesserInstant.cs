@@ -97,7 +97,7 @@ public class MesserInstant : MonoBehaviour
     void Update()
     {
         // Pending requests are dropped here, so they don't fire after a pause ends.
-        if (StateManager.state != StateManager.States.running || StaticVariables.speedOfTime == 0.0f)
+        if (StateManager.state != StateManager.States.Play || StaticVariables.speedOfTime == 0.0f)
         {
             ifDropBomb = false;
             return;

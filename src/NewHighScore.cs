@@ -35,7 +35,7 @@ public class NewHighScore : MonoBehaviour
     
     void Update ()
     {
-        if (StateManager.state == StateManager.States.MainGame) 
+        if (StateManager.state == StateManager.States.Play) 
         {
             // Celebrate only once per game; the flag is cleared when the state reaches GameOver.
             if (alreadyShownOnThisGame)

@@ -69,10 +69,10 @@ public class Score : MonoBehaviour {
 					text.color = Color.white;
 					text.text = "Total: " + GameService.highScoreTotal;
 					break;
+				default:
+					text.text = string.Empty;
+					break;
 			}
-			// This runs after every game-over case, so the text shown in game-over is always
-			// empty.
-			text.text = string.Empty;
 		}
 	}
 

@@ -15,9 +15,7 @@ public class ScoreTotal : MonoBehaviour {
 		// Update is called once per frame
 	void Update () {
 
-		// Because of the OR, the first branch also covers every game-over state, so the
-		// transparent-colour branch below is never reached.
-		if( StateManager.state == StateManager.States.GameOver ||
+		if( StateManager.state == StateManager.States.GameOver &&
 			StateManager.menu == StateManager.Menus.Bird ) {
 			text.color = Color.white;
 			text.text = "(" + GameService.highScoreTotal + ")";

@@ -84,7 +84,6 @@ public class StateManager : MonoBehaviour
 	{
 		if (StateManager.state == States.GameOver && StaticVariables.speedOfTime != 0)
 		{
-			StaticVariables.speedOfTime = 0.0f;
 			if (StaticVariables.speedOfTime < 0.1f)
 			{
 				StaticVariables.speedOfTime = 0;

@@ -16,5 +16,6 @@ public class TestNetwork : AdNetwork {
 
 	protected override void OnShowAd(string location = null){
 		Debug.Log("Test ad network: showing an ad now!");
+		FinishShowingAd();
 	}
 }

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the panel that fits the current state and menu. Scripts set ifRefreshGUI after they change
+/// either, and the next LateUpdate clears it and refreshes the screens once.
+/// </summary>
+public class GUIManager : MonoBehaviour
+{
+	public static bool ifRefreshGUI = false;
+
+	/// <summary>
+	/// One panel per StateManager.Menus value, in the enum's order (Main, Level, Bird, GameCenter,
+	/// Popup, Pause); an entry may be left empty when the menu has no panel of its own.
+	/// </summary>
+	public GameObject[] menuPanels;
+	public GameObject pausePanel;
+	public CharacterLevel characterLevel;
+
+	/// <summary>
+	/// LateUpdate, so every Start of the frame (CharacterLevel finds its panels while they are
+	/// active) has run before a panel is hidden.
+	/// </summary>
+	void LateUpdate()
+	{
+		if (!ifRefreshGUI)
+		{
+			return;
+		}
+		ifRefreshGUI = false;
+		RefreshGUI();
+	}
+
+	void RefreshGUI()
+	{
+		bool gameOver = StateManager.state == StateManager.States.GameOver;
+
+		// Closing the game-over panel turns the Popup menu back to Main, so it runs before the
+		// menu panels are chosen.
+		StaticVariables.instance.canvasGameOver.ShowOrNot(gameOver && StateManager.menu == StateManager.Menus.Popup);
+
+		for (int i = 0; i < menuPanels.Length; i++)
+		{
+			if (menuPanels[i] != null)
+			{
+				menuPanels[i].SetActive(gameOver && i == (int)StateManager.menu);
+			}
+		}
+		if (pausePanel != null)
+		{
+			pausePanel.SetActive(StateManager.state == StateManager.States.Pause);
+		}
+
+		if (gameOver && StateManager.menu == StateManager.Menus.Level)
+		{
+			characterLevel.setActivePanels();
+		}
+	}
+}

@@ -1,0 +1,86 @@
+// Stand-in for the Unity engine: UnityEvent and UnityAction (plain, runs without Unity).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    // A listener on an engine object: kept like a call set in a scene, so a clone's event calls the
+    // clone's objects (Instantiate remaps the target).
+    [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public MethodInfo method;
+    }
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        private List<PersistentCall> calls = new List<PersistentCall>();
+        // Other listeners (lambdas, plain objects) stay with this event only.
+        [NonSerialized]
+        private List<Delegate> runtimeCalls = new List<Delegate>();
+
+        protected void Add(Delegate call)
+        {
+            Object target = call.Target as Object;
+            if (target is not null)
+            {
+                calls.Add(new PersistentCall { target = target, method = call.Method });
+            }
+            else
+            {
+                runtimeCalls.Add(call);
+            }
+        }
+
+        protected void Remove(Delegate call)
+        {
+            calls.RemoveAll(c => ReferenceEquals(c.target, call.Target) && c.method == call.Method);
+            runtimeCalls.Remove(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            calls.Clear();
+            runtimeCalls.Clear();
+        }
+
+        // Scene-set calls first, then the others, as Unity does; a destroyed target is skipped.
+        protected void Call(object[] args)
+        {
+            foreach (PersistentCall c in calls.ToArray())
+            {
+                if (c.target != null)
+                {
+                    c.method.Invoke(c.target, BindingFlags.DoNotWrapExceptions, null, args, null);
+                }
+            }
+            foreach (Delegate d in runtimeCalls.ToArray())
+            {
+                d.Method.Invoke(d.Target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) { Add(call); }
+        public void RemoveListener(UnityAction call) { Remove(call); }
+        public void Invoke() { Call(null); }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
+        public void Invoke(T0 arg0) { Call(new object[] { arg0 }); }
+    }
+}
