@@ -49,7 +49,13 @@ public static class Program
                 {
                     break;
                 }
-                return GameScene.Press(words[1]) ? null : "no button " + words[1] + " to press";
+                if (!GameScene.Press(words[1]))
+                {
+                    return "no button " + words[1] + " to press";
+                }
+                // The screens follow the click at the frame's end, as they do in Unity.
+                Host.Frame();
+                return null;
             case "wait":
                 if (words.Length != 2 || !Number(words[1], out x))
                 {

@@ -24,9 +24,13 @@ public class Character
     public int limitPoints;
     public string gameOverDescription;
     public float speed;
-    public int available = Availiables.CLOSED;
+    public int available;
     public bool availabilityChanged;
 
+    /// <summary>
+    /// A character with no points limit is playable from the start (the spawner's first pick,
+    /// before any check); the others start CLOSED.
+    /// </summary>
     public Character(bool isFriend, int row, string name, int limitPoints, string gameOverDescription, float speed)
     {
         this.isFriend = isFriend;
@@ -35,6 +39,7 @@ public class Character
         this.limitPoints = limitPoints;
         this.gameOverDescription = gameOverDescription;
         this.speed = speed;
+        available = limitPoints > 0 ? Availiables.CLOSED : Availiables.LOCKABLE;
     }
 
     /// <summary>

@@ -9,17 +9,15 @@ public class GUIManager : MonoBehaviour
 	public static bool ifRefreshGUI = false;
 
 	/// <summary>
-	/// One panel per StateManager.Menus value, in the enum's order (Main, Level, Bird, GameCenter,
-	/// Popup, Pause); an entry may be left empty when the menu has no panel of its own.
+	/// One canvas per StateManager.Menus value, in the enum's order (Main, Level, Bird, GameCenter,
+	/// Popup, Pause); an entry may be left empty when the menu has no panel of its own. Hidden
+	/// panels keep their objects active, since CharacterLevel finds the level panels by name and
+	/// the game-over bars read the level buttons' labels.
 	/// </summary>
-	public GameObject[] menuPanels;
-	public GameObject pausePanel;
+	public Canvas[] menuPanels;
+	public Canvas pausePanel;
 	public CharacterLevel characterLevel;
 
-	/// <summary>
-	/// LateUpdate, so every Start of the frame (CharacterLevel finds its panels while they are
-	/// active) has run before a panel is hidden.
-	/// </summary>
 	void LateUpdate()
 	{
 		if (!ifRefreshGUI)
@@ -42,12 +40,12 @@ public class GUIManager : MonoBehaviour
 		{
 			if (menuPanels[i] != null)
 			{
-				menuPanels[i].SetActive(gameOver && i == (int)StateManager.menu);
+				menuPanels[i].enabled = gameOver && i == (int)StateManager.menu;
 			}
 		}
 		if (pausePanel != null)
 		{
-			pausePanel.SetActive(StateManager.state == StateManager.States.Pause);
+			pausePanel.enabled = StateManager.state == StateManager.States.Pause;
 		}
 
 		if (gameOver && StateManager.menu == StateManager.Menus.Level)

@@ -1,5 +1,6 @@
 // Stand-in for the UM_InAppPurchaseManager billing service: no store here, so it always answers unpaid.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UM_InAppPurchaseManager
@@ -13,18 +14,19 @@ public class UM_InAppPurchaseManager
 
     public bool IsInited { get; private set; }
 
+    static HashSet<string> purchased = new HashSet<string>();
+
     public void Init()
     {
         IsInited = true;
     }
 
     /// <summary>
-    /// Nothing is bought unless a test marked the product (kept in PlayerPrefs, so it lasts across restarts
-    /// and PlayerPrefs.DeleteAll forgets it).
+    /// Nothing is bought unless a test marked the product; the store, not the game, keeps it.
     /// </summary>
     public bool IsProductPurchased(string productId)
     {
-        return PlayerPrefs.GetInt(PurchasedKey(productId), 0) == 1;
+        return purchased.Contains(productId);
     }
 
     public void Purchase(string productId, Action<string, bool> onResult)
@@ -42,11 +44,6 @@ public class UM_InAppPurchaseManager
     /// </summary>
     public void SetPurchasedForTest(string productId)
     {
-        PlayerPrefs.SetInt(PurchasedKey(productId), 1);
-    }
-
-    static string PurchasedKey(string productId)
-    {
-        return "UM_purchased_" + productId;
+        purchased.Add(productId);
     }
 }
