@@ -93,7 +93,7 @@ public class MaintainBirdSlots : MonoBehaviour {
     void AddBirdIntoSlot(BirdSlot _slot)
     {
         Bird returnBird = _slot.SelectBird(-1);
-        if(_slot.state == BirdSlot.stateOfSlot.MAIN)
+        if(returnBird != null && _slot.state == BirdSlot.stateOfSlot.MAIN)
         {
             mainBirdID = birdPreviewToggler.GetSelectedBirdId();
         }

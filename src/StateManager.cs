@@ -70,8 +70,9 @@ public class StateManager : MonoBehaviour
 
 		setLevel(level);
 
-		StaticVariables.instance.levelConfig.refreshAvailableBirds();
+		// The slots load their saved states before the refresh may unlock the first one.
 		FindObjectOfType<MaintainBirdSlots>().Init();
+		StaticVariables.instance.levelConfig.refreshAvailableBirds();
 
 		// Reset to the game-over screen; this also sets gameShouldReset, so the first Play starts
 		// a fresh run.

@@ -31,9 +31,15 @@ public static class HeyzapAds
 /// </summary>
 class HZAds
 {
+    // Static, as the SDK's state lives as long as the process: kind + "/" + tag of each fetched ad; the listener per kind.
+    static HashSet<string> available = new HashSet<string>();
+    static Dictionary<string, Action<string, string>> listeners = new Dictionary<string, Action<string, string>>();
     readonly string kind;
-    readonly HashSet<string> available = new HashSet<string>();
-    public Action<string, string> listener;
+
+    public Action<string, string> listener
+    {
+        set { listeners[kind] = value; }
+    }
 
     public HZAds(string kind)
     {
@@ -42,12 +48,12 @@ class HZAds
 
     public void Fetch(string tag)
     {
-        available.Add(tag);
+        available.Add(kind + "/" + tag);
     }
 
     public bool IsAvailable(string tag)
     {
-        return available.Contains(tag);
+        return available.Contains(kind + "/" + tag);
     }
 
     /// <summary>
@@ -56,7 +62,7 @@ class HZAds
     /// </summary>
     public void Show(string tag, bool incentivized)
     {
-        if (!available.Remove(tag))
+        if (!available.Remove(kind + "/" + tag))
         {
             Tell("failed", tag);
             return;
@@ -72,7 +78,8 @@ class HZAds
 
     void Tell(string adState, string tag)
     {
-        if (listener != null)
+        Action<string, string> listener;
+        if (listeners.TryGetValue(kind, out listener) && listener != null)
         {
             listener(adState, tag);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -15,24 +16,48 @@ using Object = UnityEngine.Object;
 /// empty PlayerPrefs and game services, a seeded Random, and the example's scene loaded to the main
 /// menu.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     static readonly List<KeyValuePair<FieldInfo, object>> statics = Snapshot();
+    static readonly TextWriter console = Console.Out;
+
+    /// <summary>
+    /// What the game logged during the test.
+    /// </summary>
+    protected static StringWriter log;
 
     protected GameTest()
     {
+        log = new StringWriter();
+        Console.SetOut(log);
         Restart(true);
     }
 
     /// <summary>
-    /// Starts the game again, as a new process would: with the saved PlayerPrefs unless cleared.
+    /// A script's exception is logged, as Unity does, and fails the test.
+    /// </summary>
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Assert.DoesNotContain("Error: ", log.ToString());
+    }
+
+    /// <summary>
+    /// Starts the game again, as a new process would: with the saved PlayerPrefs and the store's
+    /// purchases unless cleared.
     /// </summary>
     protected static void Restart(bool clearSaved)
     {
         foreach (KeyValuePair<FieldInfo, object> field in statics)
         {
+            // Like the saved PlayerPrefs, the store's purchases outlast a start.
+            if (!clearSaved && field.Key.DeclaringType == typeof(UM_InAppPurchaseManager))
+            {
+                continue;
+            }
             field.Key.SetValue(null, field.Value);
-            if (field.Value is ICollection && !(field.Value is Array))
+            // HashSet<T> is no ICollection, yet holds state (the store's purchases, fetched ads).
+            if (field.Value is IEnumerable && !(field.Value is Array) && !(field.Value is string))
             {
                 field.Value.GetType().GetMethod("Clear", Type.EmptyTypes)?.Invoke(field.Value, null);
             }

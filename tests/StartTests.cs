@@ -11,5 +11,24 @@ public class StartTests : GameTest
         Assert.Equal("Level01City", Application.loadedLevelName);
         Assert.True(StateManager.levelLoaded);
         Assert.Equal(0, StateManager.bird);
+        Assert.True(Rounds.Shown("MainMenu"));
+        Assert.False(Rounds.Shown("WaitScreen"));
+        Assert.False(Rounds.Shown("GameOverPanel"));
+        Assert.Equal(0, Find<MaintainBirdSlots>().birdSlots[0].GetSelectedBirdID());
+        Assert.Equal(2, Find<LevelConfig>().birds[1].available);
+    }
+
+    [Theory]
+    [InlineData("", true)]
+    [InlineData("ChooseLevel", false)]
+    public void BackQuitsOnlyFromTheMainMenu(string menu, bool quits)
+    {
+        if (menu != "")
+        {
+            Press(menu);
+        }
+        Host.PressKey(KeyCode.Escape);
+        Host.Frame();
+        Assert.Equal(quits, Host.quitRequested);
     }
 }
