@@ -21,12 +21,7 @@ public class SlotsTests : BirdMenuTest
         Press("ConfirmBuySlot");
         Assert.Equal(State.LOCKED, Slot(2).state);
 
-        Press("ExitBirds");
-        Press("Play");
-        LoseLife();
-        Host.Run(0.5f);
-        Press("Pause");
-        Press("GiveUp");
+        UseHelpersAndGiveUp();
         Press("ChooseBird");
         Host.Run(2f);
         Assert.Equal(State.COOLDOWN, Slot(1).state);
@@ -55,17 +50,25 @@ public class SlotsTests : BirdMenuTest
         OpenBirdMenu(300);
         BuySlot(2);
         PutBird(2, 1);
-        Press("ExitBirds");
-        Press("Play");
-        LoseLife();
-        Host.Run(0.5f);
-        Press("Pause");
-        Press("GiveUp");
+        UseHelpersAndGiveUp();
         Host.Quit();
         // The cooldown began that long ago.
         PlayerPrefs.SetString(Slot(2).birdSlotId.GetHashCode().ToString(), DateTime.Now.AddSeconds(-secondsAgo).ToBinary().ToString());
         Restart(false);
         Host.Run(1.1f);
         Assert.Equal(expected, Slot(2).state);
+    }
+
+    /// <summary>
+    /// Leaves the bird menu, plays until a helper takes over a lost life, then gives up.
+    /// </summary>
+    static void UseHelpersAndGiveUp()
+    {
+        Press("ExitBirds");
+        Press("Play");
+        LoseLife();
+        Host.Run(0.5f);
+        Press("Pause");
+        Press("GiveUp");
     }
 }
