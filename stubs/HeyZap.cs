@@ -104,18 +104,11 @@ public static class HZInterstitialAd
 
 public static class HZVideoAd
 {
-    public delegate void AdDisplayListener(string adState, string adTag);
-
     static readonly HZAds ads = new HZAds("video");
 
     public static void fetch(string tag) { ads.Fetch(tag); }
     public static bool isAvailable(string tag) { return ads.IsAvailable(tag); }
     public static void show(string tag) { ads.Show(tag, false); }
-
-    public static void setDisplayListener(AdDisplayListener listener)
-    {
-        ads.listener = listener == null ? null : new Action<string, string>(listener);
-    }
 }
 
 public static class HZIncentivizedAd

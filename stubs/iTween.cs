@@ -6,7 +6,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     public enum EaseType { linear, easeOutExpo, easeInOutExpo }
-    public enum LoopType { none, loop, pingPong }
+    public enum LoopType { none, pingPong }
     enum Kind { Move, Scale, MoveAdd, Rotate, Punch, Shake }
 
     static readonly List<iTween> running = new List<iTween>();
@@ -15,8 +15,8 @@ public class iTween : MonoBehaviour
     Kind kind;
     Hashtable args;
     Vector3 from, to, offset;
-    float time = 1f, delay, elapsed;
-    bool isLocal, started, done, backwards;
+    float time = 1f, elapsed;
+    bool started, done, backwards;
     EaseType easeType = EaseType.easeOutExpo;
     LoopType loopType = LoopType.none;
 
@@ -75,8 +75,6 @@ public class iTween : MonoBehaviour
         tween.kind = kind;
         tween.args = args;
         if (args.Contains("time")) tween.time = Number(args["time"]);
-        if (args.Contains("delay")) tween.delay = Number(args["delay"]);
-        if (args.Contains("islocal")) tween.isLocal = (bool)args["islocal"];
         if (args.Contains("easetype")) tween.easeType = (EaseType)args["easetype"];
         if (args.Contains("looptype")) tween.loopType = (LoopType)args["looptype"];
         running.Add(tween);
@@ -86,11 +84,6 @@ public class iTween : MonoBehaviour
     {
         if (done)
         {
-            return;
-        }
-        if (delay > 0f)
-        {
-            delay -= Time.deltaTime;
             return;
         }
         if (!started)
@@ -107,19 +100,18 @@ public class iTween : MonoBehaviour
         if (loopType != LoopType.none)
         {
             elapsed = 0f;
-            backwards = loopType == LoopType.pingPong && !backwards;
+            backwards = !backwards;
             return;
         }
         End();
         if (args.Contains("oncomplete"))
         {
-            GameObject receiver = args.Contains("oncompletetarget") ? (GameObject)args["oncompletetarget"] : gameObject;
-            receiver.SendMessage((string)args["oncomplete"], args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
+            gameObject.SendMessage((string)args["oncomplete"], args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
         }
     }
 
     /// <summary>
-    /// Takes the start values when the delay is over; "speed" turns the distance into a time.
+    /// Takes the start values; "speed" turns the distance into a time.
     /// </summary>
     void Begin()
     {
@@ -127,7 +119,7 @@ public class iTween : MonoBehaviour
         switch (kind)
         {
             case Kind.Move:
-                from = isLocal ? transform.localPosition : transform.position;
+                from = transform.position;
                 to = ReadVector("position", from);
                 break;
             case Kind.Scale:
@@ -151,8 +143,7 @@ public class iTween : MonoBehaviour
         switch (kind)
         {
             case Kind.Move:
-                if (isLocal) transform.localPosition = value;
-                else transform.position = value;
+                transform.position = value;
                 return;
             case Kind.Scale:
                 transform.localScale = value;
@@ -176,11 +167,7 @@ public class iTween : MonoBehaviour
         {
             return percent;
         }
-        if (easeType == EaseType.easeOutExpo)
-        {
-            return 1f - Mathf.Pow(2f, -10f * percent);
-        }
-        return percent < 0.5f ? Mathf.Pow(2f, 20f * percent - 10f) / 2f : (2f - Mathf.Pow(2f, 10f - 20f * percent)) / 2f;
+        return 1f - Mathf.Pow(2f, -10f * percent);
     }
 
     void End()
@@ -193,7 +180,6 @@ public class iTween : MonoBehaviour
     Vector3 ReadVector(string key, Vector3 value)
     {
         if (args.Contains(key)) value = (Vector3)args[key];
-        if (args.Contains("x")) value.x = Number(args["x"]);
         if (args.Contains("y")) value.y = Number(args["y"]);
         if (args.Contains("z")) value.z = Number(args["z"]);
         return value;

@@ -10,8 +10,8 @@ namespace UnityEngine
 
     public static class Application
     {
-        // Set by the host; the scripts only read it.
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+        // The scripts only read it.
+        public static RuntimePlatform platform { get; } = RuntimePlatform.Android;
 
         // Kept; the host runs at its own Host.frameTime.
         public static int targetFrameRate { get; set; } = -1;

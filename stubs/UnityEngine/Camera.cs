@@ -6,8 +6,6 @@ namespace UnityEngine
         [SerializeField]
         private float m_OrthographicSize = 5f;
         [SerializeField]
-        private bool m_Orthographic = true;
-        [SerializeField]
         private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
 
         // The first enabled camera on an active object tagged "MainCamera".
@@ -27,7 +25,6 @@ namespace UnityEngine
         }
 
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-        public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
 
         // The viewport, as fractions of the screen.
         public Rect rect { get { return m_Rect; } set { m_Rect = value; } }

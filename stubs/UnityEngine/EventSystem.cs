@@ -52,9 +52,4 @@ namespace UnityEngine.EventSystems
         {
         }
     }
-
-    public interface IPointerClickHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
 }

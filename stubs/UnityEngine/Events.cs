@@ -7,8 +7,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
     // A listener on an engine object: kept like a call set in a scene, so a clone's event calls the
     // clone's objects (Instantiate remaps the target).
     [Serializable]
@@ -39,18 +37,6 @@ namespace UnityEngine.Events
             }
         }
 
-        protected void Remove(Delegate call)
-        {
-            calls.RemoveAll(c => ReferenceEquals(c.target, call.Target) && c.method == call.Method);
-            runtimeCalls.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-            runtimeCalls.Clear();
-        }
-
         // Scene-set calls first, then the others, as Unity does; a destroyed target is skipped.
         protected void Call(object[] args)
         {
@@ -72,15 +58,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         public void Invoke() { Call(null); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
-        public void Invoke(T0 arg0) { Call(new object[] { arg0 }); }
     }
 }

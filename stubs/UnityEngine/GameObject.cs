@@ -20,10 +20,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         // Typeof(RectTransform) among the components gives the object a RectTransform as its transform.
         public GameObject(string name, params Type[] components)
         {

@@ -90,11 +90,6 @@ namespace UnityEngine
             Input.newKeys.Add(key);
         }
 
-        public static void Pause(bool paused)
-        {
-            Broadcast("OnApplicationPause", paused);
-        }
-
         public static void Quit()
         {
             Broadcast("OnApplicationQuit", null);

@@ -7,15 +7,12 @@ namespace UnityEngine
     public enum TouchPhase
     {
         Began,
-        Moved,
-        Stationary,
         Ended,
         Canceled
     }
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 

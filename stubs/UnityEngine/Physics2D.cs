@@ -89,7 +89,6 @@ namespace UnityEngine
 
         public Collider2D collider { get; private set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics2D

@@ -29,8 +29,6 @@ namespace UnityEngine
             return qy * qx * qz;
         }
 
-        public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
         public static Quaternion AngleAxis(float angle, Vector3 axis) { return Axis(axis.normalized, angle); }
 
         private static Quaternion Axis(Vector3 axis, float degrees)

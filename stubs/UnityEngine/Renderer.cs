@@ -1,24 +1,17 @@
-// Stand-in for the Unity engine: Renderer and SpriteRenderer, which keep their settings and draw nothing
+// Stand-in for the Unity engine: Renderer and SpriteRenderer, which keep their sprite and colour and draw nothing
 // (plain, runs without Unity).
 namespace UnityEngine
 {
     public class Renderer : Component
     {
         [SerializeField]
-        private bool m_Enabled = true;
-        [SerializeField]
-        private int m_SortingOrder;
-        [SerializeField]
-        private string m_SortingLayerName = "Default";
-        [SerializeField]
         private Material m_Material;
         // Set once this renderer has its own copy of the material, as Unity makes on first use.
         [System.NonSerialized]
         private bool ownMaterial;
 
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
-        public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }
+        public int sortingOrder { set { } }
+        public string sortingLayerName { set { } }
 
         public Material material
         {
@@ -30,11 +23,6 @@ namespace UnityEngine
                     ownMaterial = true;
                 }
                 return m_Material;
-            }
-            set
-            {
-                m_Material = value;
-                ownMaterial = true;
             }
         }
 

@@ -8,7 +8,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 }
@@ -19,11 +18,8 @@ namespace UnityEngine
     {
         private class LocalUser : ILocalUser
         {
-            public bool authenticated { get; private set; }
-
             public void Authenticate(Action<bool> callback)
             {
-                authenticated = true;
                 if (callback != null)
                 {
                     callback(true);

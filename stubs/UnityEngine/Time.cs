@@ -12,9 +12,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
 
-        // Game time: the sum of the frames' scaled times.
-        public static float time { get { return (float)now; } }
-
         // The frame's real time scaled by timeScale; inside FixedUpdate, fixedDeltaTime.
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
 

@@ -14,7 +14,7 @@ namespace UnityEngine
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        public Transform parent { get { return parentField; } set { SetParent(value); } }
+        public Transform parent { get { return parentField; } }
 
         public Vector3 position
         {
@@ -34,7 +34,7 @@ namespace UnityEngine
             get { return parentField is null ? localScale : Vector3.Scale(parentField.lossyScale, localScale); }
         }
 
-        public void SetParent(Transform parent, bool worldPositionStays = true)
+        public void SetParent(Transform parent, bool worldPositionStays)
         {
             Vector3 oldPosition = position;
             Quaternion oldRotation = rotation;

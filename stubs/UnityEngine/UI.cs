@@ -66,13 +66,10 @@ namespace UnityEngine.UI
         [SerializeField]
         private Image m_Image;
 
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-
         // The target graphic: the Image set, else the one on the same object.
         public Image image
         {
             get { return m_Image != null ? m_Image : (m_Image = GetComponent<Image>()); }
-            set { m_Image = value; }
         }
 
         public bool IsInteractable()
@@ -81,7 +78,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         [System.Serializable]
         public class ButtonClickedEvent : UnityEvent
@@ -90,7 +87,7 @@ namespace UnityEngine.UI
 
         private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+        public ButtonClickedEvent onClick { get { return m_OnClick; } }
 
         // A click selects the button and, when it is active and interactable, calls onClick.
         public void OnPointerClick(PointerEventData eventData)
