@@ -131,6 +131,11 @@ public class BirdControl : MonoBehaviour
             calcMessing();
             setAnim();
         }
+        else if (StateManager.state == StateManager.States.Pause)
+        {
+            // speedOfTime is 0 while paused, so the bird stands still.
+            MoveCalc();
+        }
     }
 
     public float smileTime = 1f;

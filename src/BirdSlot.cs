@@ -78,6 +78,7 @@ public class BirdSlot : MonoBehaviour, IPurchasable
         {
             return;
         }
+        previousBird = PlayerPrefs.GetInt(HashSlotID() + "2", -1);
 
         if (UM_InAppPurchaseManager.instance.IsInited && slotPaymentID != null &&
             !StaticVariables.instance.gamePayment.IsProductPurchased(slotPaymentID))
@@ -349,8 +350,8 @@ public class BirdSlot : MonoBehaviour, IPurchasable
         HideLock ();
         SwitchAllowDenyUserToBuySlot();
 
-        // Puts the bird used before cooldown back into the slot.
-        if (previousBird != -1)
+        // Puts the bird used before cooldown back into an empty slot.
+        if (previousBird != -1 && !HasBird())
         {
             Bird ret;
             StaticVariables.instance.levelConfig.getBirdWithID(previousBird, out ret);

@@ -21,6 +21,7 @@ public class CharacterLevelUnlocker : MonoBehaviour, IPurchasable {
 	void UnlockLevel()
 	{
 		state = levelStates.UNLOCKED;
+		arrowPlay.gameObject.SetActive(true);
 		arrowToNextLevel.gameObject.SetActive(true);
 		levelDescription.RefreshInfo(this);
 
@@ -46,6 +47,7 @@ public class CharacterLevelUnlocker : MonoBehaviour, IPurchasable {
 			texts[i].text = "";
 		}
 		
+		arrowPlay.gameObject.SetActive(false);
 		arrowToNextLevel.gameObject.SetActive(false);
 		levelDescription.RefreshInfo(this);
 		levelDescription.ShowInfoPanel();

@@ -54,8 +54,7 @@ public class GameService : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears every saved value, not only the scores: BirdSlot then stops saving its own state, so
-    /// nothing is written back before the next start.
+    /// Clears every saved value, not only the scores.
     /// </summary>
     public static void ResetStats()
     {

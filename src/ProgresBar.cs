@@ -16,11 +16,11 @@ public class ProgresBar : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fills to current / target, at most full; a target of 0 counts as reached.
+	/// Fills to current / target.
 	/// </summary>
 	public void SetProgress(float current, float target)
 	{
-		fill.fillAmount = target > 0f ? Mathf.Clamp01(current / target) : 1f;
+		fill.fillAmount = current / target;
 		gameObject.SetActive(true);
 	}
 

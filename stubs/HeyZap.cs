@@ -1,4 +1,5 @@
 // Stand-in for the HeyZap ads SDK: no ad network here; fetch makes a tag's ad available and show plays it through at once.
+// Once started, the SDK fetches interstitials by itself: one is ready for any tag, and again after each one shown.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,6 +11,7 @@ public static class HeyzapAds
     public static void start(string publisherId, int flags)
     {
         Debug.Log("HeyZap started");
+        HZInterstitialAd.fetch(HZAds.AnyTag);
     }
 
     public static void showMediationTestSuite()
@@ -36,6 +38,9 @@ class HZAds
     static Dictionary<string, Action<string, string>> listeners = new Dictionary<string, Action<string, string>>();
     readonly string kind;
 
+    // The tag of an ad that the SDK fetched by itself, which serves any tag.
+    public const string AnyTag = "*";
+
     public Action<string, string> listener
     {
         set { listeners[kind] = value; }
@@ -53,19 +58,19 @@ class HZAds
 
     public bool IsAvailable(string tag)
     {
-        return available.Contains(kind + "/" + tag);
+        return available.Contains(kind + "/" + tag) || available.Contains(kind + "/" + AnyTag);
     }
 
     /// <summary>
     /// An available ad tells "show", then (rewarded) "incentivized_result_complete", then "hide", and is
-    /// used up; else the listener hears "failed".
+    /// used up; else the listener hears "failed". Returns whether it was shown.
     /// </summary>
-    public void Show(string tag, bool incentivized)
+    public bool Show(string tag, bool incentivized)
     {
-        if (!available.Remove(kind + "/" + tag))
+        if (!available.Remove(kind + "/" + tag) && !available.Remove(kind + "/" + AnyTag))
         {
             Tell("failed", tag);
-            return;
+            return false;
         }
         Debug.Log("HeyZap " + kind + " ad shown: " + tag);
         Tell("show", tag);
@@ -74,6 +79,7 @@ class HZAds
             Tell("incentivized_result_complete", tag);
         }
         Tell("hide", tag);
+        return true;
     }
 
     void Tell(string adState, string tag)
@@ -94,7 +100,13 @@ public static class HZInterstitialAd
 
     public static void fetch(string tag) { ads.Fetch(tag); }
     public static bool isAvailable(string tag) { return ads.IsAvailable(tag); }
-    public static void show(string tag) { ads.Show(tag, false); }
+    public static void show(string tag)
+    {
+        if (ads.Show(tag, false))
+        {
+            ads.Fetch(HZAds.AnyTag);
+        }
+    }
 
     public static void setDisplayListener(AdDisplayListener listener)
     {

@@ -39,17 +39,15 @@ public class AdsTests : GameTest
             Press("AdRewarded");
             Assert.False(HZVideoAd.isAvailable("default"));
             Assert.False(HZIncentivizedAd.isAvailable("default"));
-            // Nothing in the game fetches the wrapper's "default" interstitial: the test does.
-            HZInterstitialAd.fetch("default");
             Press("AdInterstitial");
-            Assert.False(HZInterstitialAd.isAvailable("default"));
+            Press("AdInterstitial");
             Press("AdBanner");
             Press("AdHideBanner");
             Press("AdTestSuite");
         });
         Assert.Equal(new[] { "HeyZap rewarded video ad shown: default", "HeyZap video ad shown: default", "HeyZap rewarded video ad shown: default",
-            "HeyZap interstitial ad shown: default", "HeyZap banner shown at the bottom", "HeyZap banner hidden",
-            "HeyZap mediation test suite" },
+            "HeyZap interstitial ad shown: default", "HeyZap interstitial ad shown: default",
+            "HeyZap banner shown at the bottom", "HeyZap banner hidden", "HeyZap mediation test suite" },
             shown.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
     }
 }

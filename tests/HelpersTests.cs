@@ -37,6 +37,12 @@ public class HelpersTests : BirdMenuTest
         Assert.Equal(1f, helpers.birdAndShades[0].color.a);
         lives.RemoveLife();
         Assert.Equal(1, lives.currentLives);
+        // With the last helper gone, the next escape ends the game.
+        Press("Resume");
+        Host.Run(6f);
+        Rounds.Escape(false);
+        Assert.Equal(0, lives.currentLives);
+        Assert.Equal(StateManager.States.GameOver, StateManager.state);
     }
 
     [Fact]

@@ -40,16 +40,22 @@ public class LevelsTests : GameTest
     }
 
     [Fact]
-    public void NextAndPreviousWrapAround()
+    public void NextWrapsAroundAndTheFirstLevelHasNoPrevious()
     {
         PlayerPrefs.SetString("LB_Total", "3000");
         Restart(false);
         Press("ChooseLevel");
-        Press("PrevLevel");
-        Host.Run(0.5f);
-        Assert.Equal("Level04Arctic", Application.loadedLevelName);
+        Assert.False(GameScene.Press("PrevLevel"));
         Press("NextLevel");
         Host.Run(0.5f);
+        Press("PrevLevel");
+        Host.Run(0.5f);
+        Assert.Equal("Level01City", Application.loadedLevelName);
+        for (int i = 0; i < 4; i++)
+        {
+            Press("NextLevel");
+            Host.Run(0.5f);
+        }
         Assert.Equal("Level01City", Application.loadedLevelName);
     }
 
@@ -72,13 +78,14 @@ public class LevelsTests : GameTest
     }
 
     [Fact]
-    public void BuyingALevelUnlocksItOnlyWhenPaid()
+    public void ALockedLevelIsPlayedOnlyOnceBought()
     {
         Press("ChooseLevel");
         Press("NextLevel");
         Host.Run(0.5f);
         Press("BuyLevel");
         Assert.Equal(CharacterLevelUnlocker.levelStates.LOCKED, Panel("Level02Mexico").state);
+        Assert.False(GameScene.Press("PlayLevel"));
         Assert.False(Rounds.Reported("ACH_LevelMexico"));
 
         UM_InAppPurchaseManager.instance.SetPurchasedForTest("Level02Mexico");
@@ -86,5 +93,7 @@ public class LevelsTests : GameTest
         Assert.Equal(CharacterLevelUnlocker.levelStates.UNLOCKED, Panel("Level02Mexico").state);
         Assert.True(Rounds.Reported("ACH_LevelMexico"));
         Assert.True(Panel("Level02Mexico").buttons[0].enabled);
+        Press("PlayLevel");
+        Assert.Equal(StateManager.States.Play, StateManager.state);
     }
 }

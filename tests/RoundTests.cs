@@ -33,6 +33,9 @@ static class Rounds
         Host.Frame();
     }
 
+    /// <summary>
+    /// What the action logs, passed on to the test's log too.
+    /// </summary>
     public static string Logged(Action action)
     {
         TextWriter console = Console.Out;
@@ -45,8 +48,30 @@ static class Rounds
         finally
         {
             Console.SetOut(console);
+            console.Write(log.ToString());
         }
         return log.ToString();
+    }
+
+    /// <summary>
+    /// Runs frames until done (within a minute).
+    /// </summary>
+    public static void PlayUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+        {
+            Host.Frame();
+        }
+        Assert.True(done());
+    }
+
+    /// <summary>
+    /// Whether a hit's pop-up shows that text in that colour (the fade aside).
+    /// </summary>
+    public static bool Popped(string text, Color color)
+    {
+        return Array.Exists(Object.FindObjectsOfType<PopingText>(), pop => pop.text.text == text
+            && pop.text.color.r == color.r && pop.text.color.g == color.g && pop.text.color.b == color.b);
     }
 
     public static T Named<T>(string name) where T : Component
@@ -108,6 +133,8 @@ public class RoundTests : GameTest
         Assert.Equal(0, Find<Lives>().currentLives);
         Assert.Equal(score, Social.boards["LB_Level01City"]);
         Assert.Equal(score, Social.boards["LB_Total"]);
+        // Each hit pops the score, gold while above the level's best.
+        Assert.True(Rounds.Popped(score.ToString(), new Color(1f, 0.91f, 0.38f)));
         Character[] city = (Character[])Find<LevelConfig>().levels["Level01City"];
         Assert.Contains(city, c => c.gameOverDescription == Rounds.Named<Text>("DescriptionText").text);
     }
@@ -140,31 +167,14 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void ALostLifeLeavesTheBirdInvincibleUntilTheHelperTakesOver()
+    public void AHitFriendCostsALifeAndCriesOut()
     {
-        PlayerPrefs.SetString("LB_Total", "300");
-        Restart(false);
-        Press("ChooseBird");
-        Press("InsertBird1");
-        Press("NextBird");
-        Press("AddBird");
-        Press("CloseBirdPreview");
-        Press("ExitBirds");
         Press("Play");
-        Press("AcceptBirds");
         Lives lives = Find<Lives>();
-        Assert.Equal(2, lives.currentLives);
-
-        Rounds.Escape(false);
-        Rounds.Escape(false);
+        lives.currentLives = 2;
+        Rounds.Walking(true).Hurt(true);
         Assert.Equal(1, lives.currentLives);
-        Assert.Equal(StateManager.States.Play, StateManager.state);
-
-        Host.Run(6f);
-        Assert.Equal(StateManager.States.Play, StateManager.state);
-        Rounds.Escape(false);
-        Assert.Equal(0, lives.currentLives);
-        Assert.Equal(StateManager.States.GameOver, StateManager.state);
+        Assert.True(Rounds.Popped("NOOoo!", Color.red));
     }
 
     [Theory]
@@ -195,14 +205,18 @@ public class RoundTests : GameTest
     {
         Press("Play");
         Transform character = Rounds.Walking(false).transform;
+        Transform bird = Find<BirdControl>().transform;
+        Tap(100f, 300f);
         Press("Pause");
         Assert.Equal(StateManager.States.Pause, StateManager.state);
         Assert.True(Rounds.Shown("PauseMenu"));
         Vector3 position = character.position;
+        Vector3 birdPosition = bird.position;
         int eggs = Find<MesserInstant>().bombDropped;
         Tap(1000f, 300f);
         Host.Run(1f);
         Assert.Equal(position, character.position);
+        Assert.Equal(birdPosition, bird.position);
         Assert.Equal(eggs, Find<MesserInstant>().bombDropped);
 
         Press("Resume");
@@ -214,6 +228,18 @@ public class RoundTests : GameTest
         Assert.Equal(StateManager.States.GameOver, StateManager.state);
         Assert.True(Rounds.Shown("MainMenu"));
         Assert.Equal(4, Social.boards["LB_Total"]);
+    }
+
+    [Fact]
+    public void PauseIsCoveredByTheGameOverPanelAndTheMainMenu()
+    {
+        Press("Play");
+        Rounds.EndWithScore(1);
+        Assert.True(Rounds.Shown("GameOverPanel"));
+        Assert.False(GameScene.Press("Pause"));
+        Press("Home");
+        Assert.True(Rounds.Shown("MainMenu"));
+        Assert.False(GameScene.Press("Pause"));
     }
 
     [Fact]

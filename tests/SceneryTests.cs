@@ -21,9 +21,9 @@ public class SceneryTests : GameTest
         Transform background = GameObject.Find("Background").transform;
         float start = background.position.x;
         Image warning = Find<ShowWarningBar>()._image;
-        PlayUntil(() => warning.color.a > 0f);
+        Rounds.PlayUntil(() => warning.color.a > 0f);
         Assert.Equal(StateManager.States.Play, StateManager.state);
-        PlayUntil(() => StateManager.state == StateManager.States.GameOver);
+        Rounds.PlayUntil(() => StateManager.state == StateManager.States.GameOver);
         Host.Frame();
         Assert.Equal(0f, warning.color.a);
         Assert.True(background.position.x < start - 1f);
@@ -83,7 +83,7 @@ public class SceneryTests : GameTest
         Tap(1000f, 300f);
         Host.Frame();
         Assert.All(Eggs(), egg => Assert.Equal(1f, egg.transform.localScale.x));
-        PlayUntil(() => { Tap(200f, 300f); return bird.position.x > 1f; });
+        Rounds.PlayUntil(() => { Tap(200f, 300f); return bird.position.x > 1f; });
         Tap(1000f, 300f);
         Host.Frame();
         Assert.All(Eggs(), egg => Assert.Equal(-1f, egg.transform.localScale.x));
@@ -94,14 +94,5 @@ public class SceneryTests : GameTest
         Bomb[] eggs = Array.FindAll(Find<MesserInstant>().bombs.ToArray(), egg => !egg.isAvailable());
         Assert.NotEmpty(eggs);
         return eggs;
-    }
-
-    static void PlayUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 3000 && !done(); i++)
-        {
-            Host.Frame();
-        }
-        Assert.True(done());
     }
 }

@@ -13,7 +13,7 @@ public class ScoreDisplayTests : GameTest
         Assert.Equal("Total: 0", score.text);
         Press("Play");
         Assert.False(wow.enabled);
-        PlayUntil(() => GameService.scoreCurrent > 0);
+        Rounds.PlayUntil(() => GameService.scoreCurrent > 0);
         Assert.Equal(GameService.scoreCurrent.ToString(), score.text);
         Assert.Equal(score.text, Find<ScoreShadow>()._text.text);
         Assert.NotEqual(Color.white, score.color);
@@ -22,13 +22,15 @@ public class ScoreDisplayTests : GameTest
         Host.Run(1.2f);
         Assert.False(wow.enabled);
 
-        PlayUntil(() => StateManager.state == StateManager.States.GameOver);
+        Rounds.PlayUntil(() => StateManager.state == StateManager.States.GameOver);
         Host.Frame();
         Assert.Equal("", score.text);
         Assert.Equal("", Find<SetFPS>().text.text);
         Assert.Equal(0f, total.color.a);
         Press("Home");
         Assert.Equal("Total: " + GameService.highScoreTotal, score.text);
+        Assert.Equal(GameService.highScoreCurrentLevel.ToString(), Rounds.Named<Text>("HighScoreSplash").text);
+        Assert.NotEqual(0, GameService.highScoreCurrentLevel);
         Press("ChooseBird");
         Assert.Equal("(" + GameService.highScoreTotal + ")", total.text);
         Assert.Equal(1f, total.color.a);
@@ -40,26 +42,17 @@ public class ScoreDisplayTests : GameTest
         Text score = Find<Score>().text;
         Image wow = Find<NewHighScore>().wowImage;
         Press("Play");
-        PlayUntil(() => StateManager.state == StateManager.States.GameOver);
+        Rounds.PlayUntil(() => StateManager.state == StateManager.States.GameOver);
         long best = GameService.highScoreCurrentLevel;
         Press("PlayAgain");
-        PlayUntil(() => GameService.scoreCurrent > 0);
+        Rounds.PlayUntil(() => GameService.scoreCurrent > 0);
         Assert.True(GameService.scoreCurrent <= best);
         Assert.False(wow.enabled);
         Assert.Equal(Color.white, score.color);
-        PlayUntil(() => StateManager.state == StateManager.States.GameOver);
+        Rounds.PlayUntil(() => StateManager.state == StateManager.States.GameOver);
         Press("Home");
         Press("ChooseLevel");
         Assert.Equal("High Score: " + GameService.highScoreCurrentLevel, score.text);
         Assert.NotEqual(GameService.highScoreTotal, GameService.highScoreCurrentLevel);
-    }
-
-    static void PlayUntil(System.Func<bool> done)
-    {
-        for (int i = 0; i < 3000 && !done(); i++)
-        {
-            Host.Frame();
-        }
-        Assert.True(done());
     }
 }

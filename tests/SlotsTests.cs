@@ -57,6 +57,11 @@ public class SlotsTests : BirdMenuTest
         Restart(false);
         Host.Run(1.1f);
         Assert.Equal(expected, Slot(2).state);
+        // The slot's bird comes back with it, as a helper once the slot is ready.
+        bool ready = expected == State.READY;
+        Assert.Equal(ready ? 1 : -1, Slot(2).GetSelectedBirdID());
+        Press("Play");
+        Assert.Equal(ready ? 1 : 0, Find<AdditionalBirds>().GetLeftBirdsAmount());
     }
 
     /// <summary>

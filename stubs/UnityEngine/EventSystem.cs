@@ -38,10 +38,10 @@ namespace UnityEngine.EventSystems
             this.selected = selected;
         }
 
-        // Whether the pointer is over a UI object: the host says.
+        // The host's touches are never over a UI object: its presses go to the buttons themselves.
         public bool IsPointerOverGameObject()
         {
-            return Host.pointerOverGameObject;
+            return false;
         }
     }
 

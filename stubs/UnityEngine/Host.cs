@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public static float frameTime = 1f / 60f;   // real seconds per frame
         public static bool quitRequested;            // set by Application.Quit
-        public static bool pointerOverGameObject;    // what EventSystem.current.IsPointerOverGameObject() answers
 
         internal static readonly List<string> sceneNames = new List<string>();
         private static readonly List<Action> builders = new List<Action>();
@@ -48,7 +47,6 @@ namespace UnityEngine
             Application.loadedLevelName = "";
             Application.isLoadingLevel = false;
             quitRequested = false;
-            pointerOverGameObject = false;
         }
 
         // Loads that scene at once: destroys the scene objects that DontDestroyOnLoad does not keep, runs the

@@ -18,7 +18,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -44,10 +43,10 @@ namespace UnityEngine
         {
             List<Touch> list = new List<Touch>(current);
             list.RemoveAll(touch => touch.phase != TouchPhase.Began);
-            list = list.ConvertAll(touch => new Touch { fingerId = touch.fingerId, position = touch.position, phase = TouchPhase.Ended });
+            list = list.ConvertAll(touch => new Touch { position = touch.position, phase = TouchPhase.Ended });
             foreach (Vector2 position in newTouches)
             {
-                list.Add(new Touch { fingerId = list.Count, position = position, phase = TouchPhase.Began });
+                list.Add(new Touch { position = position, phase = TouchPhase.Began });
             }
             pressed = newTouches.Count > 0;
             mousePosition = pressed ? (Vector3)newTouches[0] : mousePosition;

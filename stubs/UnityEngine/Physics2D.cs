@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public bool isKinematic;
         public float gravityScale = 1f;
-        public float mass = 1f;
 
         // Bound to the transform.
         public Vector2 position
@@ -22,7 +21,7 @@ namespace UnityEngine
             set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
         }
 
-        // A force for the next step (ForceMode2D.Force).
+        // A force for the next step (ForceMode2D.Force), on a body of mass 1.
         public void AddForce(Vector2 force)
         {
             this.force += force;
@@ -30,7 +29,7 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
-            if (!isKinematic) velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
+            if (!isKinematic) velocity += (Physics2D.gravity * gravityScale + force) * dt;
             force = Vector2.zero;
             position += velocity * dt;
         }

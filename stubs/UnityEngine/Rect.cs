@@ -19,13 +19,11 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 extents;
+        public Vector3 size;
 
         public Bounds(Vector3 center, Vector3 size)
         {
-            extents = size * 0.5f;
+            this.size = size;
         }
-
-        public Vector3 size { get { return extents * 2f; } }
     }
 }

@@ -16,6 +16,18 @@ namespace UnityEngine
 
         public Transform parent { get { return parentField; } }
 
+        public int childCount { get { return children.Count; } }
+
+        public Transform GetChild(int index)
+        {
+            return children[index];
+        }
+
+        public int GetSiblingIndex()
+        {
+            return parentField is null ? 0 : parentField.children.IndexOf(this);
+        }
+
         public Vector3 position
         {
             get { return parentField is null ? localPosition : parentField.position + localPosition; }
