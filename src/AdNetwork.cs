@@ -38,6 +38,7 @@ public abstract class AdNetwork : MonoBehaviour {
 	protected abstract void OnCacheRequested(string location = null);
 
 	public void ShowAd(string location = null){
+		adFinishedShowing = false;
 		OnShowAd(location);
 	}
 

@@ -315,8 +315,8 @@ public class BirdControl : MonoBehaviour
         float myVelModifier = velModifier * windSpeed;
         float myVelModifierMax = velModifierMax * windSpeed;
         addVelStatX -= myVelModifier;
-        // Keeps the boost at or below the negative cap, so repeated taps cannot push it past
-        // -velModifierMax * windSpeed.
+        // Keeps the boost at or below its cap, -velModifierMax * windSpeed, which is positive as the
+        // wind speed is negative, so repeated taps cannot push it past that.
         addVelStatX = Mathf.Min(addVelStatX, -myVelModifierMax)* StaticVariables.speedOfTime;
         MasterAudio.PlaySound("FlyTap");
     }

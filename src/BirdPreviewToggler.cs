@@ -46,6 +46,7 @@ public class BirdPreviewToggler : PreviewToggler, IPurchasable
     /// </summary>
     public void GetPreviousBird()
     {
+        int previousId = birdIdToCheck;
         birdIdToCheck -= 1;
         if (birdIdToCheck < 0)
         {
@@ -59,7 +60,7 @@ public class BirdPreviewToggler : PreviewToggler, IPurchasable
         }
         else
         {
-            birdIdToCheck++;
+            birdIdToCheck = previousId;
         }
     }
 
@@ -68,6 +69,7 @@ public class BirdPreviewToggler : PreviewToggler, IPurchasable
     /// </summary>
     public void GetNextBird()
     {
+        int previousId = birdIdToCheck;
         birdIdToCheck += 1;
         if (birdIdToCheck > StaticVariables.instance.levelConfig.birds.GetLength(0) - 1)
         {
@@ -81,7 +83,7 @@ public class BirdPreviewToggler : PreviewToggler, IPurchasable
         }
         else
         {
-            birdIdToCheck--;
+            birdIdToCheck = previousId;
         }
     }
 

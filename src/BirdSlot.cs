@@ -369,7 +369,7 @@ public class BirdSlot : MonoBehaviour, IPurchasable
                 float _timeLeft = cooldownTime - currentCooldownTime;
                 SetGreyValue ((1f - currentCooldownTime / cooldownTime));
                 string minutes = Mathf.FloorToInt (_timeLeft / 60f).ToString ("00");
-                string seconds = (_timeLeft % 60f).ToString ("00");
+                string seconds = Mathf.FloorToInt (_timeLeft % 60f).ToString ("00");
                 TimeLeft.text = minutes + ":" + seconds;
                 currentCooldownTime += Time.deltaTime;
                 Debug.Log (currentCooldownTime);
@@ -393,7 +393,7 @@ public class BirdSlot : MonoBehaviour, IPurchasable
             float _timeLeft = cooldownTime - currentCooldownTime;
             SetGreyValue ((1f - currentCooldownTime / cooldownTime));
             string minutes = Mathf.FloorToInt (_timeLeft / 60f).ToString ("00");
-            string seconds = (_timeLeft % 60f).ToString ("00");
+            string seconds = Mathf.FloorToInt (_timeLeft % 60f).ToString ("00");
             TimeLeft.text = minutes + ":" + seconds;
             currentCooldownTime += deltaTime;
         }

@@ -69,6 +69,7 @@ public class Bomb : MonoBehaviour
 
     public Bomb DropBomb(Vector3 pos)
     {
+        StopAllCoroutines();
         isGroundTouched = false;
         ifLeaveOnGround = false;
         v2 = Vector2.zero;
@@ -128,7 +129,7 @@ public class Bomb : MonoBehaviour
             if (ifLeaveOnGround)
             {
                 anim.CrossFade("eggroll", 0);
-                DestroyBomb();
+                StartCoroutine(BombDetonation());
             }
             else
             {

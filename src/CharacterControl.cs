@@ -70,7 +70,7 @@ public class CharacterControl : MonoBehaviour {
 		if(timeTmpSpeedUp > 0f)
 		{
 			speeding = true;
-			tmpVelocity = orgVelocity * (1f + additionalSpeedOnCollision) * StaticVariables.speedOfTime;
+			tmpVelocity = orgVelocity * (1f + additionalSpeedOnCollision);
 			anim.speed = orgSpeed * (1f + additionalSpeedOnCollision) * StaticVariables.speedOfTime;
 		}
 		if(isFriend && timeTmpSpeedUp <= 0f && speeding)
@@ -361,7 +361,7 @@ public class CharacterControl : MonoBehaviour {
 			
 			// Each alien contact boosts the character once, because the pair ignores each other
 			// afterwards.
-			Physics2D.IgnoreCollision(box2d, col.collider);
+			Physics2D.IgnoreCollision(circ2d, col.collider);
 		}
 	}
 	
@@ -429,7 +429,7 @@ public class CharacterControl : MonoBehaviour {
 			if(isFriend)
 			{
 				float randomAngle = Random.Range(-0.2f, 0.2f);
-				iTween.RotateBy(gameObject, iTween.Hash("z", randomAngle, "easytype", iTween.EaseType.easeInOutExpo));
+				iTween.RotateBy(gameObject, iTween.Hash("z", randomAngle, "easetype", iTween.EaseType.easeInOutExpo));
 				// If no lives remain, the friend goes to the failure panel instead of falling.
 				if(StaticVariables.instance.livesScript.currentLives == 0)
 				{

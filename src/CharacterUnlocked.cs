@@ -30,7 +30,9 @@ public class CharacterUnlocked : MonoBehaviour {
     /// ShowNew; both may be set.
     /// </summary>
     public void HideNew() {
-        asterisk.SetActive(false);
+        if (asterisk) {
+            asterisk.SetActive(false);
+        }
         infoOnMainScreen.SetActive(false);
         if (character != null) {
             character.availabilityChanged = false;

@@ -38,7 +38,7 @@ public class Disguise : MonoBehaviour {
 			return;
 		}
 		// Shades appear at exactly 100, 250, 380 or 500 points. Every frame at that score starts
-		// another 10 s hide timer, so they vanish 10 s after the last such frame.
+		// the 10 s hide timer again, so they vanish 10 s after the last such frame.
 		if(GameService.scoreCurrent == 100)
 		{
 			setShades(0);
@@ -61,6 +61,7 @@ public class Disguise : MonoBehaviour {
 	{
 		ren.sprite = shades[id];
 		
+		StopAllCoroutines();
 		StartCoroutine(WaitAndHide());
 	}
 	

@@ -75,8 +75,8 @@ public class GameOver : PreviewToggler {
     }
 
     /// <summary>
-    /// Restarts only if playAfter is set and the state is not the main menu, whatever state the ad
-    /// listener reports.
+    /// Restarts when the post-game ad hides or an ad fails to show, only if playAfter is set and the
+    /// state is not the main menu.
     /// </summary>
     public void ShowAd(bool playAfter = false) {
         HZInterstitialAd.AdDisplayListener listener = delegate(string adState, string adTag) {
@@ -87,7 +87,7 @@ public class GameOver : PreviewToggler {
                     StartCoroutine(WaitAndPlay());
                 }
             }
-            else
+            else if (adState.Equals("failed"))
             {
                 if (playAfter && !(StateManager.state == StateManager.States.GameOver && StateManager.menu == StateManager.Menus.Main))
                 {

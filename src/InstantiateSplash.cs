@@ -27,8 +27,8 @@ public class InstantiateSplash : MonoBehaviour {
         if (StateManager.state == StateManager.States.GameOver && StateManager.menu == StateManager.Menus.Main) {
             return;
         }
-        // Mouse input takes priority; touches spawn splashes only when no mouse press was
-        // registered this frame.
+        // Mouse input takes priority; a touch spawns a splash as it begins, only when no mouse
+        // press was registered this frame.
         if (Input.GetMouseButtonDown(0))
         {
             Vector3 pos = Input.mousePosition;
@@ -47,7 +47,7 @@ public class InstantiateSplash : MonoBehaviour {
             }
 
         }
-        else if (Input.touchCount > 0)
+        else if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began)
         {
             Vector2 touchPos = Input.touches[0].position;
             // Touch splashes are placed in world space with a random rotation, not parented to the

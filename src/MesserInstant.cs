@@ -115,15 +115,15 @@ public class MesserInstant : MonoBehaviour
                     if(bombs[i].isAvailable())
 					{
 						lastLayedBomb = bombs[i].DropBomb(transform.position + new Vector3(-0.54f, -0.85f, 0.0f));
+                        bombDropped++;
+                        // With always1Point set, the recorded force is always 0.01.
+                        bombForceUserHighScore = always1Point ? 0.01f : bombForceUser;
+                        bombForceUser = bombForcePower;
+                        if (!unlimitedBombs)
+                            currBombCount--;
                         break;
 					}
 				}
-				bombDropped++;
-                // With always1Point set, the recorded force is always 0.01.
-                bombForceUserHighScore = always1Point ? 0.01f : bombForceUser;
-                bombForceUser = bombForcePower;
-                if (!unlimitedBombs)
-                    currBombCount--;
             }
         }
         ifDropBomb = false;

@@ -53,7 +53,7 @@ public class StaticVariables : MonoBehaviour
             if (_instance == null)
             {
                 _instance = (StaticVariables)FindObjectOfType(typeof(StaticVariables));
-                while (_instance == null)
+                if (_instance == null)
                     _instance = (StaticVariables)FindObjectOfType(typeof(StaticVariables));
             }
 

@@ -21,7 +21,7 @@ public class Wind : MonoBehaviour
     public bool onlyStrong;
     public Vector2 pos = new Vector2(0.67f, 0.02f);
     public Vector2 size = new Vector2(64, 16);
-    public Color barColor = new Color(119, 156, 205);
+    public Color barColor = new Color(119 / 255f, 156 / 255f, 205 / 255f);
 
     public float windPower
     {

@@ -177,6 +177,18 @@ public class RoundTests : GameTest
         Assert.True(Rounds.Popped("NOOoo!", Color.red));
     }
 
+    [Fact]
+    public void AnAlienSpeedsAFriendUpByHalfInSlowedTimeToo()
+    {
+        Press("Play");
+        CharacterControl friend = Rounds.Walking(true);
+        CharacterControl alien = Array.Find(Object.FindObjectsOfType<CharacterControl>(), c => !c.isFriend);
+        friend.CalculateSpeedOnCollision(alien.circ2d);
+        StaticVariables.speedOfTime = 0.5f;
+        Host.Frame();
+        Assert.Equal(friend.velSpeedX * 1.5f * 0.5f, friend.rg2d.velocity.x, 3);
+    }
+
     [Theory]
     [InlineData("aaaaaaaaaa", true)]
     [InlineData("aaaaagaaaaa", false)]

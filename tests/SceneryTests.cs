@@ -40,7 +40,7 @@ public class SceneryTests : GameTest
 
         Tap(1000f, 300f);
         Transform canvas = Find<StaticVariables>().canvasPaper.transform;
-        Assert.Contains(UnityEngine.Object.FindObjectsOfType<AnimateImage>(), splash => splash.transform.parent == canvas);
+        Assert.Equal(canvas, Assert.Single(UnityEngine.Object.FindObjectsOfType<AnimateImage>()).transform.parent);
         Host.Run(0.5f);
         Assert.Null(Find<AnimateImage>());
     }
