@@ -122,7 +122,7 @@ public class AdditionalBirds : MonoBehaviour
             // leaves the chain.
             if (followingBirds.Count > 1)
             {
-                followingBirds[1].GetComponent<FollowingBird>().SetNewTransformToFollow(transformToFollow);
+                followingBirds[1].SetNewTransformToFollow(transformToFollow);
             }
 
             FollowingBird newMainBird = SpawnBird();
@@ -139,7 +139,7 @@ public class AdditionalBirds : MonoBehaviour
     public void OnAdditionalBirdFinishedAnim()
     {
         StartCoroutine(SmoothAddTime());
-        StaticVariables.instance.stateManager.setBird(followingBirds[0].GetComponent<FollowingBird>().birdId);
+        StaticVariables.instance.stateManager.setBird(followingBirds[0].birdId);
         birdAndShades[0].color += new Color(0f, 0f, 0f, 1f);
         // Destroy is deferred to the end of the frame, so followingBirds[0] is still readable on
         // the next two lines; RemoveAt must stay last.

@@ -163,7 +163,6 @@ public class BirdControl : MonoBehaviour
     {
         isMessing = true;
         currMessTime = messTime;
-        isMessing = true;
     }
     private void calcMessing()
     {
@@ -285,9 +284,7 @@ public class BirdControl : MonoBehaviour
         // fading to zero as timeAddVelX reaches its cap.
         addVelX = getMoveStatePercent() * addVelStatX;
 
-        Vector2 vel;
-        float velX = 0;
-        vel = new Vector2(backSpeed*windSpeed + forwardSpeed*addVelX, velX);
+        Vector2 vel = new Vector2(backSpeed*windSpeed + forwardSpeed*addVelX, 0);
 
         // Half the visible world width minus half the bird's width, so the bird's edge, not its
         // centre, meets the screen edge.

@@ -130,7 +130,7 @@ public class BirdPreviewToggler : PreviewToggler, IPurchasable
         {
             pointLimit.text = GameService.highScoreTotal.ToString() + "/" + _bird.limitTotalPoints.ToString();
             pointLimitShadow.text = pointLimit.text;
-            progress.fillAmount = (float)GameService.highScoreTotal / (float)_bird.limitTotalPoints;
+            progress.fillAmount = (float)GameService.highScoreTotal / _bird.limitTotalPoints;
         }
         else
         {
@@ -271,9 +271,7 @@ public class BirdPreviewToggler : PreviewToggler, IPurchasable
     /// </summary>
     public void BuyBird ()
     {
-        IPurchasable[] purchasable = new IPurchasable[1];
-        purchasable [0] = this;
-        currentBird.BuyBird(purchasable);
+        currentBird.BuyBird(new IPurchasable[] { this });
     }
 
     public void OnPaymentFinished()

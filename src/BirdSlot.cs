@@ -106,8 +106,7 @@ public class BirdSlot : MonoBehaviour, IPurchasable
         }
         else if (SavedLocalTime != "0")
         {
-            long temp = Convert.ToInt64(SavedLocalTime);
-            DateTime oldDate = DateTime.FromBinary(temp);
+            DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(SavedLocalTime));
             cooldownStarted = oldDate;
             // Time already elapsed counts toward the cooldown, e.g. started 45 s ago with 60 s
             // cooldown leaves 15 s.
@@ -485,9 +484,7 @@ public class BirdSlot : MonoBehaviour, IPurchasable
     /// </summary>
     public void BuySlot ()
     {
-        IPurchasable[] purchasable = new IPurchasable[1];
-        purchasable [0] = this;
-        StaticVariables.instance.gamePayment.PurchaseProduct(slotPaymentID, purchasable);
+        StaticVariables.instance.gamePayment.PurchaseProduct(slotPaymentID, new IPurchasable[] { this });
     }
 
     public void OnPaymentFinished ()

@@ -9,7 +9,7 @@ public class CameraMatrix : MonoBehaviour {
     void Start()
     {
         float desiredRatio = widthAspect / heightAspect;
-        float currentRatio = (float)Screen.width / (float)Screen.height;
+        float currentRatio = (float)Screen.width / Screen.height;
         // Ratio of the screen aspect to the target aspect; below 1 the screen is narrower, so bars
         // are added top and bottom.
         float scaleheight = currentRatio / desiredRatio;

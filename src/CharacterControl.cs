@@ -412,7 +412,7 @@ public class CharacterControl : MonoBehaviour {
 		}
 		if(anim && HP <= 2)
 		{
-			anim.CrossFade("" + gameOverDescription + "Dead", 0f);
+			anim.CrossFade(gameOverDescription + "Dead", 0f);
 			if(!isFriend && HP < 2)
 			{
 				int randomMinus = 1;

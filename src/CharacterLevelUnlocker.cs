@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 /// <summary>
 /// Unlock state of one level panel. A level unlocks by purchase, by the previous level's high
@@ -119,7 +118,7 @@ public class CharacterLevelUnlocker : MonoBehaviour, IPurchasable {
 			{
 				// LOCKABLE characters are playable. Any other character shows dark, with its
 				// limitPoints as the target.
-				buttons[i].enabled = (charactersInLevel[i].available == Character.Availiables.LOCKABLE ? true : false);
+				buttons[i].enabled = charactersInLevel[i].available == Character.Availiables.LOCKABLE;
 				buttons[i].image.color = (charactersInLevel[i].available == Character.Availiables.LOCKABLE ? Color.white : new Color(0, 0, 0, 0.8f));
 				texts[i].text = (charactersInLevel[i].available == Character.Availiables.LOCKABLE ? "" : "" + charactersInLevel[i].limitPoints);
 				if(charactersInLevel[i].availabilityChanged)
@@ -140,7 +139,7 @@ public class CharacterLevelUnlocker : MonoBehaviour, IPurchasable {
 		if(charactersInLevel != null)
 			for(int i = 0; i < charactersInLevel.GetLength(0); i++)
 			{
-				buttons[i].enabled = (charactersInLevel[i].available == Character.Availiables.LOCKABLE ? true : false);
+				buttons[i].enabled = charactersInLevel[i].available == Character.Availiables.LOCKABLE;
 				buttons[i].image.color = (charactersInLevel[i].available == Character.Availiables.LOCKABLE ? Color.white : new Color(0, 0, 0, 0.8f));
 				texts[i].text = (charactersInLevel[i].available == Character.Availiables.LOCKABLE ? "" : "" + charactersInLevel[i].limitPoints);
 				if(!buttons[i].enabled)
@@ -212,9 +211,7 @@ public class CharacterLevelUnlocker : MonoBehaviour, IPurchasable {
 
 	public void BuyLevel()
 	{
-		List<IPurchasable> level = new List<IPurchasable>();
-		level.Add(this);
-		StaticVariables.instance.gamePayment.PurchaseProduct(levelName, level.ToArray());
+		StaticVariables.instance.gamePayment.PurchaseProduct(levelName, new IPurchasable[] { this });
 	}
 
 	/// <summary>

@@ -164,9 +164,7 @@ public class GameOver : PreviewToggler {
             barToNextCharacter.HideBar();
         }
 
-        Button bird = null;
-        
-        bird = birdUnlocker.GetNextLockedBird();
+        Button bird = birdUnlocker.GetNextLockedBird();
         if (bird != null) {
             barToNextBird.SetImage(bird.image.sprite);
             // Bird progress uses the total high score, character progress the current level's.

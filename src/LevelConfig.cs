@@ -66,7 +66,7 @@ public class LevelConfig : MonoBehaviour
             {                
                 // While running, the larger of current score and level high score is used. For
                 // example, score 120 against high score 80 checks against 120.
-                if ((StateManager.state == StateManager.States.Play))
+                if (StateManager.state == StateManager.States.Play)
                 {
                     //If the state is RUNNING then the player is playing a level and the current score should become the high score of the level if the it is bigger than the current highscore                   
                     charHash[i].CheckAvailability(GameService.scoreCurrent > GameService.highScoreCurrentLevel ? GameService.scoreCurrent : GameService.highScoreCurrentLevel);

@@ -41,10 +41,10 @@ public class LevelPreviewToggler : PreviewToggler {
         pointLimitShadow.text = pointLimit.text;
         // Progress is a fraction of the limit; 150 of 300 fills half, and a limit of zero gives an
         // undefined fill.
-        progress.fillAmount = (float)GameService.highScoreTotal / (float)pointsLimit;
+        progress.fillAmount = (float)GameService.highScoreTotal / pointsLimit;
         highLimit.text = StaticVariables.HighScoreFromPreviousLevel + "/" + highScoreLimit + " best";
         highLimitShadow.text = highLimit.text;
-        progressHigh.fillAmount = (float)StaticVariables.HighScoreFromPreviousLevel / (float)highScoreLimit;
+        progressHigh.fillAmount = (float)StaticVariables.HighScoreFromPreviousLevel / highScoreLimit;
 
         // The preview fill shows whichever of the two unlock routes is further along.
         if (progressHigh.fillAmount > progress.fillAmount)

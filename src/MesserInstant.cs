@@ -87,10 +87,9 @@ public class MesserInstant : MonoBehaviour
     {
         if (lastLayedBomb != null)
         {
-            Bomb bb = lastLayedBomb;
             lastLayedBomb.ifLeaveOnGround = false;
-            if (bb.isGroundTouched)
-                bb.OnExplode(Bomb.HitTarget.Ground);
+            if (lastLayedBomb.isGroundTouched)
+                lastLayedBomb.OnExplode(Bomb.HitTarget.Ground);
             lastLayedBomb = null;
         }
     }

@@ -94,9 +94,7 @@ public class RandomSpriteSpawner : MonoBehaviour {
 
 	GameObject InstantiateNewSpriteContainer ()
 	{
-		GameObject _instantiate = null;
-
-		_instantiate = Instantiate (spriteContainer) as GameObject;
+		GameObject _instantiate = Instantiate (spriteContainer) as GameObject;
 
 		_instantiate.transform.position = spawnPosition + RandomizeXposition ();
 
@@ -110,12 +108,10 @@ public class RandomSpriteSpawner : MonoBehaviour {
 
 	GameObject InstantiateOldSpriteContainer ()
 	{
-		GameObject _instantiate = null;
-
 		// Recycled children come back in random order, not the order they left.
 		int _randomIndex = RandomizeListIndex (availableSprites.Count);
 
-		_instantiate = availableSprites [_randomIndex];
+		GameObject _instantiate = availableSprites [_randomIndex];
 		
 		_instantiate.GetComponent<ParallaxScroller> ().MoveToBeggining (RandomizeXposition ().x);
 

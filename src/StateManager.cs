@@ -98,7 +98,7 @@ public class StateManager : MonoBehaviour
 		}
 
 		// Back or Escape quits only from the main menu; other menus handle it elsewhere.
-		if ((int)menu == (int)Menus.Main)
+		if (menu == Menus.Main)
 		{
 			if (Input.GetKeyDown(KeyCode.Escape)) // It's back button when playing on phones (or Esc on pc)
 			{
@@ -291,7 +291,7 @@ public class StateManager : MonoBehaviour
 		{
 			StaticVariables.instance.canvasPaper.enabled = false;
 			Time.timeScale = 1.0f;
-			StaticVariables.speedOfTime = 1f; ;
+			StaticVariables.speedOfTime = 1f;
 			MasterAudio.PausePlaylist("gameMusic");
 		}
 

@@ -53,8 +53,6 @@ public class StaticVariables : MonoBehaviour
             if (_instance == null)
             {
                 _instance = (StaticVariables)FindObjectOfType(typeof(StaticVariables));
-                if (_instance == null)
-                    _instance = (StaticVariables)FindObjectOfType(typeof(StaticVariables));
             }
 
             return _instance;
