@@ -69,8 +69,8 @@ public class BirdSlot : MonoBehaviour, IPurchasable
     }
 
     /// <summary>
-    /// An unpurchased paid slot is LOCKED; otherwise the saved state is loaded, with 3 (LOCKED) as
-    /// the default.
+    /// An unpurchased paid slot is LOCKED; otherwise the saved state is loaded, with LOCKED as the
+    /// default.
     /// </summary>
     void Init ()
     {
@@ -88,7 +88,7 @@ public class BirdSlot : MonoBehaviour, IPurchasable
         {
             // Saved keys are the slot ID hash plus suffix "1" for state, none for cooldown time,
             // "2" for previous bird.
-            state = (BirdSlot.stateOfSlot) PlayerPrefs.GetInt(HashSlotID() + "1",3);
+            state = (BirdSlot.stateOfSlot) PlayerPrefs.GetInt(HashSlotID() + "1", (int)stateOfSlot.LOCKED);
         }
 
         if (state == stateOfSlot.LOCKED)

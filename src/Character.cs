@@ -5,7 +5,7 @@
 public class Character
 {
     /// <summary>
-    /// Values of available. Plain ints, because the scripts also compare available with numbers.
+    /// Values of available. Plain ints, because the scripts also compare available by order.
     /// </summary>
     public static class Availiables
     {

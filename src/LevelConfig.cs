@@ -78,15 +78,15 @@ public class LevelConfig : MonoBehaviour
                     charHash[i].CheckAvailability(GameService.highScoreCurrentLevel);
                 }
 
-                // Both 0 and 1 count as available here. Only 2 is left out.
-                if (charHash[i].available < 2)
+                // Every value below CLOSED counts as available here.
+                if (charHash[i].available < Character.Availiables.CLOSED)
                 {
                     availableNumber++;
 
                     // Indices 2 and 4 are roster positions, so reordering createLevels changes
                     // which characters fire these achievements.
-                    if (charHash[2].available == 0 && StateManager.level == 0) Achievements.instance.OnAlienEncounter();
-                    if (charHash[4].available == 0 && StateManager.level == 0) Achievements.instance.OnUfoSeeker();
+                    if (charHash[2].available == Character.Availiables.LOCKABLE && StateManager.level == 0) Achievements.instance.OnAlienEncounter();
+                    if (charHash[4].available == Character.Availiables.LOCKABLE && StateManager.level == 0) Achievements.instance.OnUfoSeeker();
 
                     CheckIfAllUnlocked();
                 }
@@ -102,7 +102,7 @@ public class LevelConfig : MonoBehaviour
     {
         Character[] charHash = (Character[])levels[StateManager.levelName];
         //Last element
-        if (charHash[charHash.GetLength(0) - 1].available == 0) {
+        if (charHash[charHash.GetLength(0) - 1].available == Character.Availiables.LOCKABLE) {
             if (StateManager.level == 0) Achievements.instance.OnCityExplorer();
             if (StateManager.level == 1) Achievements.instance.OnMexicoExplorer();
             if (StateManager.level == 2) Achievements.instance.OnAsiaExplorer();

@@ -133,7 +133,7 @@ public class Spawner : MonoBehaviour {
 				int charIdx = getNewIdx(characters);
 				prevCharIdx = charIdx;
 
-				if(characters[charIdx].available == 2 ) {
+				if(characters[charIdx].available == Character.Availiables.CLOSED ) {
 					throw new UnityException("Character not available: " + characters[charIdx].name + " idx " + charIdx);
 				}
 				// The x position is the left edge of the orthographic camera view.

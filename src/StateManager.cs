@@ -59,9 +59,9 @@ public class StateManager : MonoBehaviour
 	{
 		// Start always ends with setState(GameOver), so these saved values only matter for the
 		// transition checks setState makes on that first call.
-		state = (States)PlayerPrefs.GetInt("state", 1);
+		state = (States)PlayerPrefs.GetInt("state", (int)States.GameOver);
 		level = 0;
-		menu = (Menus)PlayerPrefs.GetInt("menu", 0);
+		menu = (Menus)PlayerPrefs.GetInt("menu", (int)Menus.Main);
 		bird = PlayerPrefs.GetInt("bird", 0);
 
 		StaticVariables.instance.gameService.Init();
