@@ -52,9 +52,9 @@ public class AdditionalBirds : MonoBehaviour
 
     public void RemoveBirdsFromScene()
     {
-        foreach (FollowingBird pea in followingBirds)
+        foreach (FollowingBird followingBird in followingBirds)
         {
-            pea.DestroyObject();
+            followingBird.DestroyObject();
         }
         followingBirds.Clear();
     }
@@ -165,9 +165,9 @@ public class AdditionalBirds : MonoBehaviour
 
     public void UserDeclinedAdditionalBirds()
     {
-        foreach(FollowingBird pea in followingBirds)
+        foreach(FollowingBird followingBird in followingBirds)
         {
-            Destroy(pea.gameObject);
+            Destroy(followingBird.gameObject);
         }
         followingBirds.Clear();
         livesScript.ResetLives();

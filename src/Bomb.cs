@@ -34,7 +34,7 @@ public class Bomb : MonoBehaviour
     public bool ifLeaveOnGround = false;
     private bool dropping;
     private Vector3 orgScale;
-    private Vector2 v2;
+    private Vector2 sideForce;
     private float additionalShitLong;
 
     void Awake()
@@ -72,7 +72,7 @@ public class Bomb : MonoBehaviour
         StopAllCoroutines();
         isGroundTouched = false;
         ifLeaveOnGround = false;
-        v2 = Vector2.zero;
+        sideForce = Vector2.zero;
         rg2d.isKinematic = false;
         circ2d.enabled = true;
         transform.position = pos;
@@ -209,11 +209,11 @@ public class Bomb : MonoBehaviour
         {
             // After landing the egg is pushed right with the wind; in the air it is pushed left,
             // more strongly the farther right the bird is.
-            v2.x = 1.2f * (birdControl.windSpeed * 18f + birdControl.windSpeed * 6f * birdControl.getMoveStatePercent());
+            sideForce.x = 1.2f * (birdControl.windSpeed * 18f + birdControl.windSpeed * 6f * birdControl.getMoveStatePercent());
         }
         else
         {
-            v2.x = -2.4f * (birdControl.windSpeed * 6f * birdControl.getMoveStatePercent())* screenXMax * bombSpeed;
+            sideForce.x = -2.4f * (birdControl.windSpeed * 6f * birdControl.getMoveStatePercent())* screenXMax * bombSpeed;
         }
 
         if (birdControl.getMoveStatePercent() > 0f && screenXMax > 0f)
@@ -228,9 +228,9 @@ public class Bomb : MonoBehaviour
         // Keeps the flip chosen above, and stretches vertically by additionalShitLong only while
         // airborne.
         transform.localScale = new Vector3(transform.localScale.x, orgScale.y + orgScale.y * (isGroundTouched ? 0f : additionalShitLong), orgScale.z);
-        v2.y = 0;
+        sideForce.y = 0;
 
-        rg2d.AddForce(v2);
+        rg2d.AddForce(sideForce);
     }
 
     public void setLongShit(float f)

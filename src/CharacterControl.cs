@@ -20,7 +20,7 @@ public class CharacterControl : MonoBehaviour {
 	public BoxCollider2D box2d;
 	Vector2 orgVelocity;
 	float orgSpeed;
-	float dyeCounter = 0f, dyeTime = 0.9f;
+	float dieCounter = 0f, dieTime = 0.9f;
 	public float speedUpOnCollision, timeSpeedUpCollision;
 	float timeTmpSpeedUp;
 	float additionalSpeedOnCollision;
@@ -84,10 +84,10 @@ public class CharacterControl : MonoBehaviour {
 
 		if(HP < 2 && !isFriend)
 		{
-			// Dying enemies (HP below 2) spin. dyeCounter caps at dyeTime, so the per-frame turn
+			// Dying enemies (HP below 2) spin. dieCounter caps at dieTime, so the per-frame turn
 			// grows to at most 90 degrees times speedOfTime.
-			dyeCounter = Mathf.Min(dyeTime, dyeCounter + Time.deltaTime * StaticVariables.speedOfTime);
-			transform.Rotate(0f,0f, dyeCounter * StaticVariables.speedOfTime / dyeTime * 90f);
+			dieCounter = Mathf.Min(dieTime, dieCounter + Time.deltaTime * StaticVariables.speedOfTime);
+			transform.Rotate(0f,0f, dieCounter * StaticVariables.speedOfTime / dieTime * 90f);
 		}
 
 		if(!isFriend)
@@ -292,7 +292,7 @@ public class CharacterControl : MonoBehaviour {
 		speedCountdown.HideFlame();
 		speedCountdown.HideText();
 		orgVelocity = Vector2.zero;
-		dyeCounter = 0f;
+		dieCounter = 0f;
 		circ2d.enabled = false;
 		box2d.enabled = false;
 		// Parks the object at x = -20, left of the visible area.
@@ -381,7 +381,7 @@ public class CharacterControl : MonoBehaviour {
 	public void anihilate()
 	{
 		HP = 0;
-		Destroy(gameObject, dyeTime);
+		Destroy(gameObject, dieTime);
 	}
 	
 	public void Hurt(bool bForceKillGoodGuy)
@@ -424,7 +424,7 @@ public class CharacterControl : MonoBehaviour {
 				float randomForceY = Random.Range(20f,30f) * randomMinus;
 				orgVelocity = new Vector2(randomForceX, randomForceY);
 				
-				Destroy(gameObject, 0.9f * dyeTime);
+				Destroy(gameObject, 0.9f * dieTime);
 			}
 			if(isFriend)
 			{
@@ -441,9 +441,9 @@ public class CharacterControl : MonoBehaviour {
 					// When time is not at normal speed, the fall lasts four times longer: 0.9 *
 					// 0.9 * 4 = 3.24 s instead of 0.81 s.
 					if(StaticVariables.speedOfTime != 1f)
-						Destroy(gameObject, 0.9f * dyeTime * 4f);
+						Destroy(gameObject, 0.9f * dieTime * 4f);
 					else
-						Destroy(gameObject, 0.9f * dyeTime);
+						Destroy(gameObject, 0.9f * dieTime);
 				}
 			}
 		}

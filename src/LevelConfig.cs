@@ -43,10 +43,10 @@ public class LevelConfig : MonoBehaviour
     /// </summary>
     private void FirstRefreshOfAllCharacters()
     {
-        var enumen = levels.GetEnumerator();
-        while (enumen.MoveNext())
+        var enumerator = levels.GetEnumerator();
+        while (enumerator.MoveNext())
         {
-            DictionaryEntry current = (DictionaryEntry)enumen.Current;
+            DictionaryEntry current = (DictionaryEntry)enumerator.Current;
             foreach (Character c in (Character[])current.Value)
                 c.CheckAvailability(0);
         }
