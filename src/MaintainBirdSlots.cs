@@ -9,7 +9,7 @@ public class MaintainBirdSlots : MonoBehaviour {
     /// <summary>
     /// Holds the bird ID of the MAIN slot and is shared across instances.
     /// </summary>
-    public static int mainBirdID = new int();
+    public static int mainBirdID = 0;
     public BirdSlot[] birdSlots;
 
 
